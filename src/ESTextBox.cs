@@ -216,11 +216,9 @@ namespace BELVOVEX.Controls
 		{
 			base.OnBackColorChanged(e);
 		}
-		/// <summary>
-		/// The base method is not called, so KeyDown handlers are not raised.
-		/// </summary>
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
+			base.OnKeyDown(e);
 			bool isSelectAll = true;
 			if (this.m_ActivateCtrlA == isSelectAll)
 			{

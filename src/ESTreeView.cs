@@ -15,18 +15,14 @@ namespace BELVOVEX.Controls
         #endregion
 
         #region " Methodes "
-        /// <summary>
-        /// Empty override: the base method is not called, so AfterCollapse is never raised.
-        /// </summary>
         protected override void OnAfterCollapse(TreeViewEventArgs e)
         {
+            base.OnAfterCollapse(e);
         }
 
-        /// <summary>
-        /// Empty override: the base method is not called, so BeforeCollapse handlers never run.
-        /// </summary>
         protected override void OnBeforeCollapse(TreeViewCancelEventArgs e)
         {
+            base.OnBeforeCollapse(e);
         }
         #endregion
     }

@@ -100,6 +100,28 @@ namespace BELVOVEX.Controls
             base.OnSizeChanged(e);
         }
 
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            Graphics graphics = pevent.Graphics;
+
+            // The pair of gradients for the style shown: the upper half at the even index, the
+            // lower half at the odd one.
+            m_UpBrush = m_PolygoneBrush[m_ButtonStyleIndex * 2];
+            m_DownBrush = m_PolygoneBrush[m_ButtonStyleIndex * 2 + 1];
+
+            graphics.FillPath(m_MainBrush, m_MainClippingPath);
+            graphics.FillPath(m_UpBrush, m_UpClippingPath);
+            graphics.FillPath(m_DownBrush, m_DownClippingPath);
+            graphics.DrawPolygon(m_BorderPolygonPen, m_BorderPolygon);
+
+            using (StringFormat format = new StringFormat())
+            {
+                format.Alignment = StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Center;
+                graphics.DrawString(this.Text, this.Font, m_FontBrush, this.ClientRectangle, format);
+            }
+        }
+
         protected override void OnMouseDown(MouseEventArgs mevent)
         {
             m_ButtonStyleIndex = (int)ButtonStyles.Pressed;
@@ -150,7 +172,7 @@ namespace BELVOVEX.Controls
             m_ButtonStyleIndex = (int)ButtonStyles.Hovered;
             this.Invalidate();
 
-            base.OnMouseHover(e);
+            base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -202,14 +224,13 @@ namespace BELVOVEX.Controls
             {
                 m_ButtonStyleIndex = (int)ButtonStyles.Disabled;
                 m_FontBrush = new SolidBrush(Color.Gray);
-                // The enable branch does not reset this pen, so the gray border remains after
-                // enabling again.
                 m_BorderPolygonPen = new Pen(Color.FromArgb(142, 142, 142));
             }
             else
             {
                 m_ButtonStyleIndex = (int)ButtonStyles.Normal;
                 m_FontBrush = new SolidBrush(this.ForeColor);
+                m_BorderPolygonPen = new Pen(Color.FromArgb(171, 204, 251));
             }
             this.Invalidate();
             base.OnEnabledChanged(e);

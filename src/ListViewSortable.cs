@@ -13,8 +13,41 @@ namespace BELVOVEX.Controls
         /// </summary>
         private const uint LVM_SETSELECTEDCOLUMN = 0x108C;
 
+        /// <summary>
+        /// Win32 messages and flags that read and write the sort arrow of a header item.
+        /// </summary>
+        private const uint LVM_GETHEADER = 0x101F;
+        private const uint HDM_GETITEM = 0x120B;
+        private const uint HDM_SETITEM = 0x120C;
+        private const uint HDI_FORMAT = 0x0004;
+        private const int HDF_SORTDOWN = 0x0200;
+        private const int HDF_SORTUP = 0x0400;
+
+        /// <summary>
+        /// Win32 header item; only mask and fmt are used here.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        private struct HDITEM
+        {
+            public uint mask;
+            public int cxy;
+            public IntPtr pszText;
+            public IntPtr hbm;
+            public int cchTextMax;
+            public int fmt;
+            public IntPtr lParam;
+            public int iImage;
+            public int iOrder;
+            public uint type;
+            public IntPtr pvFilter;
+            public uint state;
+        }
+
         [DllImport("user32.dll")]
         private static extern int SendMessage(int hWnd, uint msg, uint wParam, int lParam);
+
+        [DllImport("user32.dll")]
+        private static extern int SendMessage(int hWnd, uint msg, uint wParam, ref HDITEM lParam);
 
         /// <summary>
         /// Control hidden whenever the list is scrolled with the mouse wheel; may be null.
@@ -105,6 +138,28 @@ namespace BELVOVEX.Controls
             // by this point, so we don't need to do anything special
             // beyond let the base class fire the ColumnClick event.
             base.OnColumnClick(e);
+        }
+
+        /// <summary>
+        /// Shows the sort arrow on the header of the given column, up when ascending, and clears
+        /// it on every other column; a column of -1 clears every arrow.
+        /// </summary>
+        private void SetSortArrow(int column, bool ascending)
+        {
+            int hHeader = SendMessage((int)this.Handle, LVM_GETHEADER, 0, 0);
+
+            for (int i = 0; i < this.Columns.Count; i++)
+            {
+                HDITEM item = new HDITEM();
+                item.mask = HDI_FORMAT;
+                SendMessage(hHeader, HDM_GETITEM, (uint)i, ref item);
+
+                item.fmt &= ~(HDF_SORTUP | HDF_SORTDOWN);
+                if (i == column)
+                    item.fmt |= ascending ? HDF_SORTUP : HDF_SORTDOWN;
+
+                SendMessage(hHeader, HDM_SETITEM, (uint)i, ref item);
+            }
         }
 
         /// <summary>

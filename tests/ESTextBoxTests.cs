@@ -18,8 +18,11 @@ namespace BELVOVEX.Controls.Tests
 				int red = 0;
 				for (int x = 0; x < screen.Width; x++)
 					for (int y = 0; y < screen.Height; y++)
-						if (screen.GetPixel(x, y).R > 200 && screen.GetPixel(x, y).G < 100)
+					{
+						Color pixel = screen.GetPixel(x, y);
+						if (pixel.R > 200 && pixel.G < 100)
 							red++;
+					}
 				return red;
 			}
 		}

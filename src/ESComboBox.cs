@@ -57,7 +57,8 @@ namespace BELVOVEX.Controls
 					{
 						// Delta is positive for wheel up, so subtracting it moves the offset up;
 						// one notch of 120 moves it 120 pixels.
-						this.m_cotrolToSroll.AutoScrollPosition = new Point(this.m_cotrolToSroll.AutoScrollPosition.X,
+						// AutoScrollPosition reads negative and is set positive, so X is negated to keep it.
+						this.m_cotrolToSroll.AutoScrollPosition = new Point(-this.m_cotrolToSroll.AutoScrollPosition.X,
 						this.m_cotrolToSroll.AutoScrollOffset.Y - e.Delta);
 						// AutoScrollOffset serves as the tracked position, so it is moved by the
 						// same delta.
@@ -65,6 +66,10 @@ namespace BELVOVEX.Controls
 						this.m_cotrolToSroll.AutoScrollOffset.Y - e.Delta);
 						this.m_cotrolToSroll.Update();
 					}
+				// Marks the wheel as handled, so the combo box does not also change its selection.
+				HandledMouseEventArgs handled = e as HandledMouseEventArgs;
+				if (handled != null)
+					handled.Handled = true;
 
 			}
 		}

@@ -241,8 +241,9 @@ namespace BELVOVEX.Controls
 			{
 				this.BackColor = System.Drawing.SystemColors.Control;
 			}
-			// Draws the hint right away, even when text is present or the box has focus.
-			DrawTextPrompt();
+			// Draws the hint right away when the box is empty and unfocused, as WM_PAINT does.
+			if (this.m_DrawWaterText && this.Text.Length == 0)
+				DrawTextPrompt();
 		}
 
 		/// <summary>
@@ -276,6 +277,7 @@ namespace BELVOVEX.Controls
 			graphics = this.CreateGraphics();
 			Color background = this.BackColor;
 			TextRenderer.DrawText(graphics, this.m_WaterText, this.m_WatreTextFont, clientRectangle, this.m_WaterTextColor, background, flags);
+			graphics.Dispose();
 		}
 
 		public void CallingSelect()

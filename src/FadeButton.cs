@@ -181,7 +181,7 @@ namespace BELVOVEX.Controls
 		public EShowBase ShowBase
 		{
 			get { return m_ShowBase; }
-			set { m_ShowBase = value; Invalidate(); }
+			set { m_ShowBase = value; m_TempShowBase = value; Invalidate(); }
 		}
 
 		[Category("Button Settings"), Description("Set the Style of the button, if it is normal or not.")]
@@ -398,7 +398,6 @@ namespace BELVOVEX.Controls
 					break;
 				case (int)ButtonMode.Hovered:
 					m_ColorStroke = ColorOnStroke;
-					m_TempShowBase = m_ShowBase;
 					m_ShowBase = EShowBase.Yes;
 					m_XMouse = this.PointToClient(System.Windows.Forms.Cursor.Position).X;
 					m_Mouse = true;
@@ -682,9 +681,11 @@ namespace BELVOVEX.Controls
 				pa = new GraphicsPath();
 
 				// DrawArc reads m_Radius, so the highlight band is traced with a radius one
-				// smaller. The radius must be restored right after, or every later path and the
-				// control Region would keep shrinking.
-				m_Radius = m_Radius - 1;
+				// smaller, but at least 1, as an arc needs a positive size. The radius must be
+				// restored right after, or every later path and the control Region would keep
+				// shrinking.
+				int radius = m_Radius;
+				m_Radius = Math.Max(1, m_Radius - 1);
 
 				DrawArc(re, pa);
 
@@ -693,7 +694,7 @@ namespace BELVOVEX.Controls
 				if (A0 > 80)
 					gr.FillPath(new SolidBrush(Color.FromArgb(60, 255, 255, 255)), pa);
 
-				m_Radius = m_Radius + 1;
+				m_Radius = radius;
 
 				// When pressed, the inner shadow is drawn one pixel taller and darker, to give a
 				// sunken look.
@@ -877,6 +878,7 @@ namespace BELVOVEX.Controls
 					R0 = m_BaseColor.R;
 					G0 = m_BaseColor.G;
 					B0 = m_BaseColor.B;
+					A0 = m_BaseColor.A;
 					Invalidate();
 				}
 				else
@@ -931,10 +933,9 @@ namespace BELVOVEX.Controls
 				else if (ColorOn.B > B0)
 					B0 = B0 + m_fB;
 
-				// This colour is opaque, so the comparison with ColorOn can only succeed when
-				// ColorOn has alpha 255.
+				// Only the red, green and blue channels fade here, so only they are compared.
 				Color c = Color.FromArgb(R0, G0, B0);
-				if (ColorOn == c)
+				if (Color.FromArgb(ColorOn.R, ColorOn.G, ColorOn.B) == c)
 					m_Timer.Stop();
 				else
 					Invalidate();
@@ -985,7 +986,7 @@ namespace BELVOVEX.Controls
 				// Alpha takes part here, so the fade stops only once A0 is back at ColorBase.A as
 				// well.
 				Color c = Color.FromArgb(A0, R0, G0, B0);
-				if (ColorBase == c)
+				if (ColorBase.ToArgb() == c.ToArgb())
 					m_Timer.Stop();
 				else
 					Invalidate();

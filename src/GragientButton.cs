@@ -145,12 +145,14 @@ namespace BELVOVEX.Controls
         {
             m_ButtonStyleIndex = (int)ButtonStyles.Focused;
             this.Invalidate();
+            base.OnEnter(e);
         }
 
         protected override void OnLeave(EventArgs e)
         {
             m_ButtonStyleIndex = (int)ButtonStyles.Normal;
             this.Invalidate();
+            base.OnLeave(e);
         }
 
         protected override void OnMouseEnter(EventArgs e)
@@ -214,12 +216,15 @@ namespace BELVOVEX.Controls
 
         protected override void OnForeColorChanged(EventArgs e)
         {
+            m_FontBrush.Dispose();
             m_FontBrush = new SolidBrush(this.ForeColor);
             base.OnForeColorChanged(e);
         }
 
         protected override void OnEnabledChanged(EventArgs e)
         {
+            m_FontBrush.Dispose();
+            m_BorderPolygonPen.Dispose();
             if (!this.Enabled)
             {
                 m_ButtonStyleIndex = (int)ButtonStyles.Disabled;
@@ -277,6 +282,10 @@ namespace BELVOVEX.Controls
             m_BorderPolygon[10] = new Point(this.ClientRectangle.Left, this.ClientRectangle.Top + 1);
             m_BorderPolygon[11] = new Point(this.ClientRectangle.Left + 1, this.ClientRectangle.Top + 1);
             m_BorderPolygon[12] = new Point(this.ClientRectangle.Left + 1, this.ClientRectangle.Top);
+            // The paths of the previous size are released before they are replaced.
+            if (m_MainClippingPath != null) m_MainClippingPath.Dispose();
+            if (m_UpClippingPath != null) m_UpClippingPath.Dispose();
+            if (m_DownClippingPath != null) m_DownClippingPath.Dispose();
             m_MainClippingPath = new GraphicsPath();
             m_MainClippingPath.AddPolygon(m_BorderPolygon);
 
@@ -320,6 +329,9 @@ namespace BELVOVEX.Controls
             // Height is the full Bottom, so this rectangle reaches past the control; the gradient
             // is spread across that whole span.
             m_DownRectangle = new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Bottom / 2, this.ClientRectangle.Right, this.ClientRectangle.Bottom);
+            // The brushes of the previous size are released before they are replaced.
+            foreach (LinearGradientBrush brush in m_PolygoneBrush)
+                if (brush != null) brush.Dispose();
             // Even indexes are the upper halves and odd indexes the lower halves, one pair per
             // visual state.
             m_PolygoneBrush[0] = new LinearGradientBrush(m_UpRectangle, Color.FromArgb(244, 248, 254), Color.FromArgb(217, 232, 253), LinearGradientMode.Vertical);

@@ -34,6 +34,20 @@ namespace BELVOVEX.Controls.Tests
 				Ui.Call(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 50, 15, 0));
 				face = Ui.Paint(button).GetPixel(50, 14);
 				Assert.True(face.R > face.B);
+
+				// A radius of 1 still paints, and keeps its value.
+				button.Radius = 1;
+				Ui.Paint(button);
+				Assert.Equal(1, button.Radius);
+
+				// ShowBase No survives a hover that paints twice and the leave after it.
+				button.ShowBase = FadeButton.EShowBase.No;
+				Ui.Call(button, "OnMouseEnter", EventArgs.Empty);
+				Ui.Paint(button);
+				Ui.Paint(button);
+				Ui.Call(button, "OnMouseLeave", EventArgs.Empty);
+				Ui.Paint(button);
+				Assert.Equal(FadeButton.EShowBase.No, button.ShowBase);
 			}
 
 			button.ColorBase = Color.FromArgb(0, 186, 209, 239);

@@ -55,11 +55,25 @@ namespace BELVOVEX.Controls.Tests
 			GragientButton button = new GragientButton();
 			int enters = 0;
 			int hovers = 0;
+			int focusEnters = 0;
+			int focusLeaves = 0;
 			button.MouseEnter += delegate { enters++; };
 			button.MouseHover += delegate { hovers++; };
+			button.Enter += delegate { focusEnters++; };
+			button.Leave += delegate { focusLeaves++; };
+			TextBox textBox = new TextBox();
 
-			using (Form form = Ui.Show(new TextBox(), button))
+			using (Form form = Ui.Show(textBox, button))
 			{
+				button.Focus();
+				Application.DoEvents();
+				Assert.Equal((int)GragientButton.ButtonStyles.Focused, Ui.Get<int>(button, "m_ButtonStyleIndex"));
+				textBox.Focus();
+				Application.DoEvents();
+				Assert.Equal((int)GragientButton.ButtonStyles.Normal, Ui.Get<int>(button, "m_ButtonStyleIndex"));
+				Assert.Equal(1, focusEnters);
+				Assert.Equal(1, focusLeaves);
+
 				Ui.Call(button, "OnMouseEnter", EventArgs.Empty);
 				Assert.Equal((int)GragientButton.ButtonStyles.Hovered, Ui.Get<int>(button, "m_ButtonStyleIndex"));
 				Ui.Call(button, "OnMouseLeave", EventArgs.Empty);

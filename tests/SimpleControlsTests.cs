@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,7 +14,7 @@ namespace BELVOVEX.Controls.Tests
 			panel.SetBounds(0, 0, 200, 80);
 			panel.AutoScroll = true;
 			Label tall = new Label();
-			tall.SetBounds(0, 30, 150, 400);
+			tall.SetBounds(0, 30, 300, 400);
 			ESComboBox combo = new ESComboBox();
 			combo.SetBounds(0, 0, 150, 20);
 			combo.ControlToScroll = panel;
@@ -26,7 +27,12 @@ namespace BELVOVEX.Controls.Tests
 				Assert.Equal(0, panel.AutoScrollOffset.Y);
 				Assert.Equal(0, panel.AutoScrollPosition.Y);
 
-				Ui.Call(combo, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 5, 5, -60));
+				// The wheel is marked handled, and the panel keeps its horizontal position.
+				panel.AutoScrollPosition = new Point(50, 0);
+				HandledMouseEventArgs wheel = new HandledMouseEventArgs(MouseButtons.None, 0, 5, 5, -60);
+				Ui.Call(combo, "OnMouseWheel", wheel);
+				Assert.True(wheel.Handled);
+				Assert.Equal(-50, panel.AutoScrollPosition.X);
 				Assert.Equal(-60, panel.AutoScrollPosition.Y);
 				Ui.Call(combo, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 5, 5, -60));
 				// The offset of 120 has passed the panel's height of 80: the wheel stops there.

@@ -10,12 +10,12 @@ namespace BELVOVEX.Controls
 	{
 		#region " Attributes "
 		/// <summary>
-		/// These match the Win32 message numbers; WndProc compares against the literal values.
+		/// Win32 message numbers that WndProc compares against.
 		/// </summary>
-		private static int WM_SETFOCUS = 7;
-		private static int WM_KILLFOCUS = 8;
-		private static int WM_ERASEBKGND = 14;
-		private static int WM_PAINT = 15;
+		private const int WM_SETFOCUS = 7;
+		private const int WM_KILLFOCUS = 8;
+		private const int WM_ERASEBKGND = 14;
+		private const int WM_PAINT = 15;
 
 		private bool m_ActivateCtrlA;
 		private bool m_FocusSelect;
@@ -192,18 +192,18 @@ namespace BELVOVEX.Controls
 		{
 			switch (m.Msg)
 			{
-				// WM_SETFOCUS: hide the hint.
-				case 7:
+				// Hide the hint.
+				case WM_SETFOCUS:
 					this.m_DrawWaterText = false;
 					break;
-				// WM_KILLFOCUS: show the hint again.
-				case 8:
+				// Show the hint again.
+				case WM_KILLFOCUS:
 					this.m_DrawWaterText = true;
 					break;
 			}
 			base.WndProc(ref m);
-			// WM_PAINT: draw the hint only when the box is empty.
-			if (m.Msg == 15 && this.m_DrawWaterText)
+			// Draw the hint only when the box is empty.
+			if (m.Msg == WM_PAINT && this.m_DrawWaterText)
 			{
 				if (this.Text.Length == 0)
 				{
@@ -219,8 +219,7 @@ namespace BELVOVEX.Controls
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
-			bool isSelectAll = true;
-			if (this.m_ActivateCtrlA == isSelectAll)
+			if (this.m_ActivateCtrlA)
 			{
 				if (e.Control && e.KeyCode == Keys.A)
 				{
@@ -252,13 +251,12 @@ namespace BELVOVEX.Controls
 		/// </summary>
 		protected void DrawTextPrompt()
 		{
-			Graphics graphics = null;
 			TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoPadding;
 			Rectangle clientRectangle = this.ClientRectangle;
 			switch (this.TextAlign)
 			{
 				case HorizontalAlignment.Left:
-					flags |= 0;
+					flags |= TextFormatFlags.Left;
 					// Left-aligned hints are shifted one pixel right and down to line up with
 					// typed text.
 					clientRectangle.Offset(1, 1);
@@ -274,9 +272,8 @@ namespace BELVOVEX.Controls
 					clientRectangle.Offset(0, 1);
 					break;
 			}
-			graphics = this.CreateGraphics();
-			Color background = this.BackColor;
-			TextRenderer.DrawText(graphics, this.m_WaterText, this.m_WatreTextFont, clientRectangle, this.m_WaterTextColor, background, flags);
+			Graphics graphics = this.CreateGraphics();
+			TextRenderer.DrawText(graphics, this.m_WaterText, this.m_WatreTextFont, clientRectangle, this.m_WaterTextColor, this.BackColor, flags);
 			graphics.Dispose();
 		}
 

@@ -81,14 +81,12 @@ namespace BELVOVEX.Controls
 
         public int SelectedColumn
         {
-            get { return (int)m_SelectedColumn; }
+            get { return m_SelectedColumn; }
             set
             {
-                // Highlight the newly selected column.
-                IntPtr hWnd = this.Handle;
-                // Reading Handle creates the window if it does not exist yet. Passing -1 becomes
-                // 0xFFFFFFFF as uint.
-                SendMessage((int)hWnd, LVM_SETSELECTEDCOLUMN, (uint)value, 0);
+                // Highlight the newly selected column. Reading Handle creates the window if it
+                // does not exist yet. Passing -1 becomes 0xFFFFFFFF as uint.
+                SendMessage((int)this.Handle, LVM_SETSELECTEDCOLUMN, (uint)value, 0);
 
                 m_SelectedColumn = value;
                 // The arrow is redrawn with the current direction, so set SortAscending first when
@@ -99,7 +97,7 @@ namespace BELVOVEX.Controls
 
         public bool SortAscending
         {
-            get { return (bool)m_SortAscending; }
+            get { return m_SortAscending; }
             set
             {
                 m_SortAscending = value;
@@ -110,7 +108,7 @@ namespace BELVOVEX.Controls
 
         public UserControl Control
         {
-            get { return (UserControl)m_Control; }
+            get { return m_Control; }
             set { m_Control = value; }
         }
 
@@ -121,10 +119,8 @@ namespace BELVOVEX.Controls
             // ascending.
             if (e.Column == m_SelectedColumn)
             {
-                // Inverts the current direction: ascending gives 1, so the new value is
-                // descending.
-                byte flag = (byte)(m_SortAscending ? 0 : 1);
-                this.SortAscending = (flag != 0);
+                // Inverts the current direction.
+                this.SortAscending = !m_SortAscending;
             }
             else
             {

@@ -62,7 +62,7 @@ namespace BELVOVEX.Controls
                 this.FlatStyle = FlatStyle.Flat;
                 this.FlatAppearance.BorderSize = 0;
 
-                m_ButtonStyleIndex = 0;
+                m_ButtonStyleIndex = (int)ButtonStyles.Normal;
                 m_ButtonPressed = false;
                 m_Index = 0;
 
@@ -181,7 +181,7 @@ namespace BELVOVEX.Controls
         {
             // Restores the style saved on enter and resets the counter so the next enter saves
             // again.
-            m_ButtonStyleIndex = (int)m_CurrentStyle;
+            m_ButtonStyleIndex = m_CurrentStyle;
             m_Index = 0;
             this.Invalidate();
             base.OnMouseLeave(e);
@@ -265,7 +265,6 @@ namespace BELVOVEX.Controls
         protected void InitializePolygons()
         {
             Point[] points;
-            points = null;
 
             // Edges sit one pixel in from the right and bottom because Right and Bottom lie just
             // outside the client area.

@@ -371,10 +371,6 @@ namespace BELVOVEX.Controls
 
 			pa = new GraphicsPath();
 
-			// This rectangle overshoots the control by Radius, so with the right and bottom arcs
-			// placed from Width and Height, those corners fall outside the client area.
-			Rectangle re = new Rectangle(new Point(-1, -1), new Size(this.Width + m_Radius, this.Height + m_Radius));
-
 			DrawArc(new Rectangle(new Point(0, 0), new Size(this.Width - 1, this.Height - 1)), pa);
 
 			switch (m_ButtonStyleIndex)
@@ -629,15 +625,8 @@ namespace BELVOVEX.Controls
 			float[] interpolposi = null;
 			Color[] interpolcolors = null;
 			ColorBlend cb = null;
-			// The gradient keeps the second colour stop at 0.3 and the third at 0.35, so the top
-			// 30 percent forms a lighter band with a sharp edge.
-			int bRange = this.Height / 3;
-			int bSize = this.Height;
-			int tSize = (bSize - bRange) / 2;
-			lgb = null;
-			re = new Rectangle();
 
-			if ((int)m_ShowBase == (int)EShowBase.Yes)
+			if (m_ShowBase == EShowBase.Yes)
 			{
 				re = new Rectangle(new Point(0, 0), new Size(this.Width - 1, this.Height - 1));
 				pa = new GraphicsPath();
@@ -645,6 +634,8 @@ namespace BELVOVEX.Controls
 				DrawArc(re, pa);
 
 				lgb = new LinearGradientBrush(re, Color.Transparent, Color.Transparent, LinearGradientMode.Vertical);
+				// The gradient keeps the second colour stop at 0.3 and the third at 0.35, so the top
+				// 30 percent forms a lighter band with a sharp edge.
 				interpolposi = new float[4];
 				interpolposi[0] = 0;
 				interpolposi[1] = 0.3F;
@@ -739,11 +730,8 @@ namespace BELVOVEX.Controls
 				float h = gr.MeasureString(this.Text, this.Font).Height;
 
 				Rectangle re = this.ClientRectangle;
-				Rectangle re2 = this.ClientRectangle;
 
-				Color foreColor = this.ForeColor;
-
-				gr.DrawString(this.Text, this.Font, new SolidBrush(foreColor), (re2.Width - w) / 2.0F, (re.Height - h) / 2.0F);
+				gr.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), (re.Width - w) / 2.0F, (re.Height - h) / 2.0F);
 			}
 		}
 
@@ -753,38 +741,38 @@ namespace BELVOVEX.Controls
 		/// </summary>
 		private void DrawShadow(Rectangle re, GraphicsPath pa)
 		{
-			int nbs = m_Radius, ndd = m_Radius, nss = m_Radius, nbd = m_Radius;
+			int topLeft = m_Radius, topRight = m_Radius, bottomLeft = m_Radius, bottomRight = m_Radius;
 
 			switch (m_Grouppos)
 			{
 				case GroupPos.Left:
-					ndd = 1;
-					nbd = 1;
+					topRight = 1;
+					bottomRight = 1;
 					break;
 				case GroupPos.Center:
-					nbs = 1;
-					nss = 1;
-					ndd = 1;
-					nbd = 1;
+					topLeft = 1;
+					bottomLeft = 1;
+					topRight = 1;
+					bottomRight = 1;
 					break;
 				case GroupPos.Right:
-					nbs = 1;
-					nss = 1;
+					topLeft = 1;
+					bottomLeft = 1;
 					break;
 				case GroupPos.Top:
-					nss = 1;
-					nbd = 1;
+					bottomLeft = 1;
+					bottomRight = 1;
 					break;
 				case GroupPos.Bottom:
-					nbs = 1;
-					ndd = 1;
+					topLeft = 1;
+					topRight = 1;
 					break;
 			}
 
-			pa.AddArc(re.X, re.Y, nbs, nbs, 180, 90);
-			pa.AddArc(re.Width - ndd, re.Y, ndd, ndd, 270, 90);
-			pa.AddArc((re.Width) - nbd, re.Height - nbd, nbd, nbd, 0, 90);
-			pa.AddArc(re.X, re.Height - nss, nss, nss, 90, 90);
+			pa.AddArc(re.X, re.Y, topLeft, topLeft, 180, 90);
+			pa.AddArc(re.Width - topRight, re.Y, topRight, topRight, 270, 90);
+			pa.AddArc(re.Width - bottomRight, re.Height - bottomRight, bottomRight, bottomRight, 0, 90);
+			pa.AddArc(re.X, re.Height - bottomLeft, bottomLeft, bottomLeft, 90, 90);
 			pa.CloseFigure();
 		}
 
@@ -797,38 +785,38 @@ namespace BELVOVEX.Controls
 		/// </summary>
 		private void DrawArc(Rectangle re, GraphicsPath pa)
 		{
-			int nbs = m_Radius, ndd = m_Radius, nss = m_Radius, nbd = m_Radius;
+			int topLeft = m_Radius, topRight = m_Radius, bottomLeft = m_Radius, bottomRight = m_Radius;
 
 			switch (m_Grouppos)
 			{
 				case GroupPos.Left:
-					ndd = 1;
-					nbd = 1;
+					topRight = 1;
+					bottomRight = 1;
 					break;
 				case GroupPos.Center:
-					nbs = 1;
-					nss = 1;
-					ndd = 1;
-					nbd = 1;
+					topLeft = 1;
+					bottomLeft = 1;
+					topRight = 1;
+					bottomRight = 1;
 					break;
 				case GroupPos.Right:
-					nbs = 1;
-					nss = 1;
+					topLeft = 1;
+					bottomLeft = 1;
 					break;
 				case GroupPos.Top:
-					nss = 1;
-					nbd = 1;
+					bottomLeft = 1;
+					bottomRight = 1;
 					break;
 				case GroupPos.Bottom:
-					nbs = 1;
-					ndd = 1;
+					topLeft = 1;
+					topRight = 1;
 					break;
 			}
 
-			pa.AddArc(re.X, re.Y, nbs, nbs, 180, 90);
-			pa.AddArc(re.Width - ndd, re.Y, ndd, ndd, 270, 90);
-			pa.AddArc((re.Width) - nbd, re.Height - nbd, nbd, nbd, 0, 90);
-			pa.AddArc(re.X, re.Height - nss, nss, nss, 90, 90);
+			pa.AddArc(re.X, re.Y, topLeft, topLeft, 180, 90);
+			pa.AddArc(re.Width - topRight, re.Y, topRight, topRight, 270, 90);
+			pa.AddArc(re.Width - bottomRight, re.Height - bottomRight, bottomRight, bottomRight, 0, 90);
+			pa.AddArc(re.X, re.Height - bottomLeft, bottomLeft, bottomLeft, 90, 90);
 			pa.CloseFigure();
 		}
 
@@ -861,11 +849,9 @@ namespace BELVOVEX.Controls
 
 		private void UpdateLeave()
 		{
-			bool b = true;
-
 			// When KeepPress and IsPressed are both true, nothing is reset and the button keeps
 			// its current look.
-			if (!m_KeepPress || m_KeepPress == b && !m_IsPressed)
+			if (!m_KeepPress || !m_IsPressed)
 			{
 				m_ColorStroke = ColorBaseStroke;
 				m_ShowBase = m_TempShowBase;

@@ -221,10 +221,10 @@ namespace BELVOVEX.Controls
 
 				m_ColorOn = value;
 				backgroundColor = new FadeButtonColor(m_ColorOn);
-				// Dark colours (BC below 50) are lifted by 60 and lighter ones by 30 to derive the
+				// Dark colours (brightness below 50) are lifted by 60 and lighter ones by 30 to derive the
 				// border colour. The border alpha is 100, or 0 when the base stroke is fully
 				// transparent, so borders stay hidden on a borderless button.
-				if (backgroundColor.BC < 50)
+				if (backgroundColor.Brightness < 50)
 				{
 					backgroundColor.SetBrightness(60);
 				}
@@ -259,7 +259,7 @@ namespace BELVOVEX.Controls
 
 				m_PressColor = value;
 				backgroundColor = new FadeButtonColor(m_PressColor);
-				if (backgroundColor.BC < 50)
+				if (backgroundColor.Brightness < 50)
 				{
 					backgroundColor.SetBrightness(60);
 				}
@@ -287,7 +287,7 @@ namespace BELVOVEX.Controls
 
 				m_DisabledColor = value;
 				backgroundColor = new FadeButtonColor(m_DisabledColor);
-				if (backgroundColor.BC < 50)
+				if (backgroundColor.Brightness < 50)
 				{
 					backgroundColor.SetBrightness(60);
 				}
@@ -331,7 +331,7 @@ namespace BELVOVEX.Controls
 
 				backgroundColor = new FadeButtonColor(m_BaseColor);
 
-				if (backgroundColor.BC < 50)
+				if (backgroundColor.Brightness < 50)
 				{
 					backgroundColor.SetBrightness(60);
 				}

@@ -52,7 +52,7 @@ namespace BELVOVEX.Controls
 		/// <summary>
 		/// The brightness, 0 to 100.
 		/// </summary>
-		public int BC
+		public int Brightness
 		{
 			get { return (int)(this.m_Brightness * 100); }
 		}

@@ -221,9 +221,9 @@ namespace BELVOVEX.Controls
 
 				m_ColorOn = value;
 				backgroundColor = new FadeButtonColor(m_ColorOn);
-				// Dark colours (brightness below 50) are lifted by 60 and lighter ones by 30 to derive the
-				// border colour. The border alpha is 100, or 0 when the base stroke is fully
-				// transparent, so borders stay hidden on a borderless button.
+				// Dark colours (brightness below 50) are lifted by 60 and lighter ones by 30 to
+				// derive the border colour. The border alpha is 100, or 0 when the base stroke is
+				// fully transparent, so borders stay hidden on a borderless button.
 				if (backgroundColor.Brightness < 50)
 				{
 					backgroundColor.SetBrightness(60);
